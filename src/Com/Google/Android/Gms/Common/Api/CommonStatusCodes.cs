@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Com.Google.Android.Gms.Common.Api
+{
+    public interface Result {
+        Status getStatus();
+    }
+
+    /// <summary>
+    /// R is constrained to Result so the callback can call getStatus().
+    /// </summary>
+    public interface ResultCallback<R> where R : Result {
+        void onResult(R result);
+    }
+}
