@@ -37,7 +37,8 @@ public class TapController : MonoBehaviour
 
     void Start()
     {
-        
+        PlayGamesPlatform.Activate();
+
         // Opens with the main scene and builds the default atom and mod from prefab index 0.
         transferanim.SetTrigger("Do");
         OpenMainScene();
