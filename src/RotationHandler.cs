@@ -47,12 +47,13 @@ public class RotationHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets the stored angles as well as the transform, because Update rebuilds the rotation from
-    /// contStartRot every frame.
+    /// Resets the stored angles and drag as well as the transform, because Update rebuilds the
+    /// rotation from contStartRot and mouseDeltaHorizontal every frame.
     /// </summary>
     public void ZeroRotation()
     {
         contStartRot = 0;
+        mouseDeltaHorizontal = 0;
         targetContRotation = 0;
         rotationalContent.transform.localRotation = Quaternion.identity;
     }
