@@ -69,6 +69,7 @@ public class TapController : MonoBehaviour
         // another selects nothing.
         if (Input.GetMouseButtonDown(0))
         {
+            firstHittedObj = null;
             if (Physics.Raycast(mainCamera.ScreenPointToRay(Input.mousePosition), out RaycastHit hit) &&
                 (hit.transform.gameObject != null))
             {

@@ -130,7 +130,7 @@ public class GameTests
     [Fact]
     public void ReleasingOnAnotherItemOrOnNothingSelectsNothing()
     {
-        GameScene scene = Play("click OpenShopMod; press 550 500; release 650 500; press 550 500; release 550 1500");
+        GameScene scene = Play("click OpenShopMod; press 550 500; release 650 500; press 550 500; release 550 1500; press 550 1500; release 550 500");
 
         Assert.Contains(" mod=0 ", scene.Status());
     }
