@@ -26,7 +26,7 @@ public class RotationHandler : MonoBehaviour
             {
                 // Positions are stored as a fraction of screen width, so drag speed is the same at
                 // any resolution.
-                mouseStartHorizontalPos = (float)Input.mousePosition.x / Screen.width;
+                mouseStartHorizontalPos = Input.mousePosition.x / Screen.width;
                 contStartRot = rotationalContent.transform.eulerAngles.y;
                 mouseDeltaHorizontal = 0.0f;
 
@@ -34,7 +34,7 @@ public class RotationHandler : MonoBehaviour
 
             if (Input.GetMouseButton(0))
             {
-                mouseDeltaHorizontal = mouseStartHorizontalPos - ((float)Input.mousePosition.x / Screen.width);
+                mouseDeltaHorizontal = mouseStartHorizontalPos - (Input.mousePosition.x / Screen.width);
             }
            
             // Dragging from 0.8 to 0.3 of the width adds 0.5 * 60 = 30 degrees. The result is held

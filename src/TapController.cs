@@ -84,9 +84,9 @@ public class TapController : MonoBehaviour
                 hittedObject = hit.transform.gameObject;
             }
 
-            // The bool cast uses Unity's null check. When the release ray misses, hit stays empty
-            // and the check stops here.
-            if ((bool)hit.transform &&
+            // hit.transform goes through Unity's null check. When the release ray misses, hit stays
+            // empty and the check stops here.
+            if (hit.transform &&
                 hittedObject == firstHittedObj &&
                 firstHittedObj.GetComponent<ObjectID>())
             {
